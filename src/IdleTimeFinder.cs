@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.InteropServices;
+
+
+namespace TaldaFen
+{
+    public class IdleTimeFinder
+    {
+        [return: MarshalAs(UnmanagedType.Bool)]
+        [DllImport("User32.dll")]
+        private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
+
+        [DllImport("Kernel32.dll")]
+        private static extern uint GetLastError();
+
+        /// <summary>
+        /// Milliseconds since the last input. Unsigned subtraction wraps, so a TickCount rollover
+        /// still gives the right gap: 5 - 4294967290 = 11.
+        /// </summary>
+        public static uint GetIdleTime()
+        {
+            LASTINPUTINFO lastInPut = new LASTINPUTINFO();
+            // GetLastInputInfo requires cbSize to equal the struct size, so set it before the
+            // call.
+            lastInPut.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInPut);
+            GetLastInputInfo(ref lastInPut);
+            return ((uint)Environment.TickCount - lastInPut.dwTime);
+        }
+
+        public static long GetLastInputTime()
+        {
+            LASTINPUTINFO lastInPut = new LASTINPUTINFO();
+            lastInPut.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInPut);
+            if (!GetLastInputInfo(ref lastInPut))
+            {
+                throw new Exception(GetLastError().ToString());
+            }
+            else
+            {
+                return lastInPut.dwTime;
+            }
+        }
+
+    }
+
+}
