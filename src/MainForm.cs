@@ -1,4 +1,3 @@
-using ObjectDumping;
 using SQLite;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -25,6 +24,7 @@ namespace TaldaFen
         private DateTime currentTaskStartTime = DateTime.MinValue;
         private DateTime testRunningTimerStartTime = DateTime.MinValue;
         private int garfieldAnimationDelayTime = 2500;
+        private bool isLoadStarted = false;
         #endregion
 
         #region basic functions
@@ -97,6 +97,10 @@ namespace TaldaFen
 
         private async void MainForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again each time ShowInTaskbar recreates the window handle.
+            if (isLoadStarted)
+                return;
+            isLoadStarted = true;
             CommonLibrary.ShowInfoAndError("MainForm_Load", $"begin", _logger, false);
             this.Opacity = 0;
             lklSuperManagerHelp.Visible = false;

@@ -2,9 +2,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
-using Microsoft.Graph;
 using Microsoft.VisualBasic.ApplicationServices;
-using ObjectDumping;
 using System.Net.Http.Json;
 using System.Text.Json;
 

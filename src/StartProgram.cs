@@ -20,6 +20,9 @@ namespace TaldaFen
         /// </summary>
         protected override Task ExecuteAsync(CancellationToken stoppingToken)
         {
+            // The console lifetime would hold every Environment.Exit until the host stops, which
+            // cannot happen while Application.Run below blocks host startup; disposing it detaches it.
+            (_services.GetService<IHostLifetime>() as IDisposable)?.Dispose();
             Application.SetHighDpiMode(HighDpiMode.SystemAware);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

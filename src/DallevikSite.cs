@@ -1,0 +1,27 @@
+using Newtonsoft.Json;
+
+namespace TaldaFen
+{
+
+    public class DallevikSite
+    {
+        [JsonProperty(PropertyName = "id", Required = Required.Always)]
+        public string? Id { get; set; }
+        public int DallevikType { get; set; }
+        public string? SiteName { get; set; }
+        public string? Phone { get; set; }
+        public string? Fax { get; set; }
+        public string? AddressLine1 { get; set; }
+        public string? AddressLine2 { get; set; }
+        public string? AddressLine3 { get; set; }
+        public string? City { get; set; }
+        public string? StateOrProvince { get; set; }
+        public string? PostalCode { get; set; }
+        public string? Country { get; set; }
+        public bool IsSiteEnabled { get; set; }
+        public string? Notes { get; set; }
+        public DateTimeOffset UpdatedAt { get; set; }
+        public DateTimeOffset? DeletedAt { get; set; }
+    }
+
+}
