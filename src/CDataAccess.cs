@@ -399,7 +399,9 @@ namespace TaldaFen
             List<T> items = new();
             try
             {
-                using FeedIterator<T> iterator = container.GetItemQueryIterator<T>("SELECT * FROM c",
+                QueryDefinition query = new QueryDefinition("SELECT * FROM c WHERE c.DallevikType = @dallevikType")
+                    .WithParameter("@dallevikType", DallevikTypes[typeof(T)]);
+                using FeedIterator<T> iterator = container.GetItemQueryIterator<T>(query,
                     requestOptions: new QueryRequestOptions { PartitionKey = GetPartitionKey(typeof(T)) });
                 while (iterator.HasMoreResults)
                     items.AddRange(await iterator.ReadNextAsync());
