@@ -1,0 +1,176 @@
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using SQLite;
+using System.Reflection;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TaldaFen.Tests;
+
+/// <summary>
+/// Runs form code as the program does, on an STA thread with a Windows Forms message loop, and
+/// answers every message box shown meanwhile, recording its text.
+/// </summary>
+internal static class Ui
+{
+    public static readonly List<string> Messages = new();
+
+    /// <summary>
+    /// Answer for the next message boxes; Yes/No boxes get it too.
+    /// </summary>
+    public static DialogResult Answer = DialogResult.OK;
+
+    /// <summary>
+    /// Called once for each other form that opens while Run pumps, e.g. a dialog a button opens.
+    /// </summary>
+    public static Action<Form>? OnDialog;
+
+    private static readonly HashSet<Form> seenForms = new();
+
+    public static void Run(Func<Task> body, int timeoutSeconds = 90)
+    {
+        Exception? error = null;
+        var thread = new Thread(() =>
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (_, _) => AnswerOpenForms();
+            timer.Start();
+            try
+            {
+                Task task = body();
+                WaitUntil(() => task.IsCompleted, timeoutSeconds);
+                task.GetAwaiter().GetResult();
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        OnDialog = null;
+        Answer = DialogResult.OK;
+        seenForms.Clear();
+        if (error != null)
+            throw new Exception("UI test failed", error);
+    }
+
+    public static void Run(Action body) => Run(() => { body(); return Task.CompletedTask; });
+
+    /// <summary>
+    /// Pumps messages until the condition holds; throws after the timeout.
+    /// </summary>
+    public static void WaitUntil(Func<bool> condition, int timeoutSeconds = 60)
+    {
+        DateTime deadline = DateTime.Now.AddSeconds(timeoutSeconds);
+        while (!condition())
+        {
+            if (DateTime.Now > deadline)
+                throw new TimeoutException("condition not met; messages: " + string.Join(" | ", Messages));
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+
+    private static void AnswerOpenForms()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Visible).ToList())
+        {
+            if (form.GetType().Name == "MessageBoxForm")
+            {
+                Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(form));
+                form.DialogResult = Answer;
+            }
+            else if (seenForms.Add(form))
+            {
+                OnDialog?.Invoke(form);
+            }
+        }
+    }
+
+    public static T Control<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+    /// <summary>
+    /// Calls a form's private event handler, as its control would.
+    /// </summary>
+    public static void Raise(Form form, string handler, EventArgs? e = null)
+    {
+        MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)!;
+        method.Invoke(form, new object?[] { form, e ?? EventArgs.Empty });
+    }
+
+    public static void Click(Form form, string linkName) =>
+        Raise(form, linkName + "_LinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link()));
+}
+
+/// <summary>
+/// The program's configuration and logger as the host hands them to the forms.
+/// </summary>
+internal static class App
+{
+    public static readonly ILogger<MainForm> Logger = NullLogger<MainForm>.Instance;
+
+    public static IConfiguration Configuration => new ConfigurationBuilder().AddJsonFile(CDataAccess.GetAppSettingsFilePath()).Build();
+
+    public static SQLiteConnection Connect() => CDataAccess.GetSQLiteConnection(Logger).connect;
+
+    public static void DeleteDatabase()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaldaFen.db3"));
+    }
+}
+
+/// <summary>
+/// A company with two sites and four users, stored in SQLite as a first setup and a sync leave
+/// them; every password is Password.
+/// </summary>
+internal static class LocalData
+{
+    public const string CompanyId = "local-company", SiteId = "local-site-1", OtherSiteId = "local-site-2";
+    public const string SuperManagerId = "local-super", SiteManagerId = "local-site-manager", OperatorId = "local-operator", DisabledId = "local-disabled";
+    public const string Password = "Local#Pass1";
+
+    public static SQLiteConnection Fresh(bool isOnline = false)
+    {
+        App.DeleteDatabase();
+        SQLiteConnection connection = App.Connect();
+        if (!isOnline)
+            connection.Insert(new LocalDallevikSystemSetting { Id = "offline", DallevikType = 6, SettingName = "DallevikWebBaseURL", SettingValue = "http://127.0.0.1:9" });
+        CDataAccess.ReadAllAppSettings(App.Configuration);
+        connection.Insert(new LocalDallevikIds { CompanyId = CompanyId, SiteId = SiteId, UpdatedAt = DateTimeOffset.UtcNow });
+        connection.Insert(new LocalDallevikCompany { Id = CompanyId, DallevikType = 3, CompanyName = "Local Company", AddressLine1 = "1 Road", City = "Aarhus", IsCompanyEnabled = true, SiteIds = $"{SiteId},{OtherSiteId}" });
+        connection.Insert(new LocalDallevikSite { Id = SiteId, DallevikType = 1, SiteName = "Line 1", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikSite { Id = OtherSiteId, DallevikType = 1, SiteName = "Line 2", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikCountry { Country = "Denmark" });
+        connection.Insert(new LocalDallevikCountry { Country = "Norway" });
+        AddUser(connection, SuperManagerId, "Sara Super", "localsuper", isSuperManager: true, isSiteManager: false);
+        AddUser(connection, SiteManagerId, "Siri Site", "localsitemanager", isSuperManager: false, isSiteManager: true);
+        AddUser(connection, OperatorId, "Otto Operator", "localoperator", isSuperManager: false, isSiteManager: false);
+        AddUser(connection, DisabledId, "Dora Disabled", "localdisabled", isSuperManager: false, isSiteManager: false, isEnabled: false);
+        return connection;
+    }
+
+    private static void AddUser(SQLiteConnection connection, string id, string fullName, string userName, bool isSuperManager, bool isSiteManager, bool isEnabled = true)
+    {
+        connection.Insert(new LocalDallevikUser
+        {
+            Id = id, DallevikType = 2, FullName = fullName, UserName = userName, Email = userName + "@factory.example", CompanyId = CompanyId,
+            IsSuperManager = isSuperManager, IsUserEnabled = isEnabled, PasswordSalt = "salt" + id, PasswordHash = CommonLibrary.GetMd5HashedString(Password, "salt" + id),
+            UserRoles = CDataAccess.AddToUserRoles(null, new DallevikUserRole { SiteId = SiteId, IsManager = isSiteManager }), UpdatedAt = DateTimeOffset.UtcNow
+        });
+    }
+
+    public static void LogIn(SQLiteConnection connection, string userId)
+    {
+        connection.DeleteAll<LocalDallevikCurrentUser>();
+        LocalDallevikUser user = connection.Table<LocalDallevikUser>().Where(x => x.Id == userId).First();
+        connection.Insert(new LocalDallevikCurrentUser { DallevikUserId = userId, DallevikUserName = user.FullName, LoggedInAt = DateTime.Now });
+    }
+}
