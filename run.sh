@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 # Lets the program's Windows paths with backslashes (helpfile\\FixtureLine.chm) resolve under Mono.
 export MONO_IOMAP=all
 configuration="${CONFIGURATION:-Debug}"
-dotnet build src/TaldaFen.csproj -c "$configuration" -nologo -v q -clp:NoSummary
+dotnet build src/TaldaFen.csproj -c "$configuration" -nologo -v q -clp:"NoSummary;ErrorsOnly"
 out=$(echo src/bin/"$configuration"/net48/*/)
 [ -f "$out/appsettings.json" ] || cp stubs/appsettings.json "$out/appsettings.json"
 stubs/start.sh

@@ -5,7 +5,7 @@ set -uo pipefail
 cd "$(dirname "$0")"
 # Lets the program's Windows paths with backslashes (helpfile\\FixtureLine.chm) resolve under Mono.
 export MONO_IOMAP=all
-dotnet build tests/TaldaFen.Tests/TaldaFen.Tests.csproj -nologo -v q -clp:NoSummary || exit 1
+dotnet build tests/TaldaFen.Tests/TaldaFen.Tests.csproj -nologo -v q -clp:"NoSummary;ErrorsOnly" || exit 1
 stubs/start.sh || exit 1
 export PATH="$PWD/stubs/bin:$PATH"
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"

@@ -23,8 +23,11 @@ public class StartTests
                 Assert.Equal("900000", host.Services.GetRequiredService<IConfiguration>()["AppIdleTimeOut"]);
                 Assert.Equal(new[] { nameof(PeriodicDallevikSyncService), nameof(StartProgram) },
                     host.Services.GetServices<IHostedService>().Select(x => x.GetType().Name));
-                Assert.NotSame(host.Services.GetRequiredService<MainForm>(), host.Services.GetRequiredService<MainForm>());
-                Assert.NotNull(host.Services.GetRequiredService<ModifyCompany>().Icon);
+                Ui.Run(() =>
+                {
+                    Assert.NotSame(host.Services.GetRequiredService<MainForm>(), host.Services.GetRequiredService<MainForm>());
+                    Assert.NotNull(host.Services.GetRequiredService<ModifyCompany>().Icon);
+                });
             }
 
             File.WriteAllText(path, "{ \"AppIdleTimeOut\": \"5000\" }");

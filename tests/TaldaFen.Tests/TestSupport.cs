@@ -27,37 +27,63 @@ internal static class Ui
     public static Action<Form>? OnDialog;
 
     private static readonly HashSet<Form> seenForms = new();
+    private static readonly List<Exception> errors = new();
+
+    /// <summary>
+    /// One UI thread for every test, running a message loop as Application.Run does; Mono's
+    /// Windows Forms keeps per-thread state that later UI threads do not get back.
+    /// </summary>
+    private static readonly Lazy<SynchronizationContext> uiThread = new(() =>
+    {
+        SynchronizationContext? context = null;
+        using var ready = new ManualResetEventSlim();
+        var thread = new Thread(() =>
+        {
+            Application.ThreadException += (_, e) => errors.Add(e.Exception);
+            context = new WindowsFormsSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (_, _) => AnswerOpenForms();
+            timer.Start();
+            ready.Set();
+            Application.Run();
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        ready.Wait();
+        return context!;
+    });
 
     public static void Run(Func<Task> body, int timeoutSeconds = 90)
     {
-        Exception? error = null;
-        var thread = new Thread(() =>
+        Messages.Clear();
+        var done = new TaskCompletionSource<bool>();
+        uiThread.Value.Post(_ =>
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (_, _) => AnswerOpenForms();
-            timer.Start();
             try
             {
                 Task task = body();
                 WaitUntil(() => task.IsCompleted, timeoutSeconds);
                 task.GetAwaiter().GetResult();
+                if (errors.Count > 0)
+                    throw new AggregateException("a form's event handler threw", errors);
+                done.SetResult(true);
             }
             catch (Exception ex)
             {
-                error = ex;
+                done.SetException(ex);
             }
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                form.Dispose();
-        });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        thread.Join();
-        OnDialog = null;
-        Answer = DialogResult.OK;
-        seenForms.Clear();
-        if (error != null)
-            throw new Exception("UI test failed", error);
+            finally
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    form.Dispose();
+                OnDialog = null;
+                Answer = DialogResult.OK;
+                seenForms.Clear();
+                errors.Clear();
+            }
+        }, null);
+        done.Task.GetAwaiter().GetResult();
     }
 
     public static void Run(Action body) => Run(() => { body(); return Task.CompletedTask; });
@@ -145,15 +171,16 @@ internal static class LocalData
             connection.Insert(new LocalDallevikSystemSetting { Id = "offline", DallevikType = 6, SettingName = "DallevikWebBaseURL", SettingValue = "http://127.0.0.1:9" });
         CDataAccess.ReadAllAppSettings(App.Configuration);
         connection.Insert(new LocalDallevikIds { CompanyId = CompanyId, SiteId = SiteId, UpdatedAt = DateTimeOffset.UtcNow });
-        connection.Insert(new LocalDallevikCompany { Id = CompanyId, DallevikType = 3, CompanyName = "Local Company", AddressLine1 = "1 Road", City = "Aarhus", IsCompanyEnabled = true, SiteIds = $"{SiteId},{OtherSiteId}" });
-        connection.Insert(new LocalDallevikSite { Id = SiteId, DallevikType = 1, SiteName = "Line 1", IsSiteEnabled = true });
-        connection.Insert(new LocalDallevikSite { Id = OtherSiteId, DallevikType = 1, SiteName = "Line 2", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikCompany { Id = CompanyId, DallevikType = 3, CompanyName = "Local Company", AddressLine1 = "1 Road", City = "Aarhus", Country = "Denmark", IsCompanyEnabled = true, SiteIds = $"{SiteId},{OtherSiteId}" });
+        connection.Insert(new LocalDallevikSite { Id = SiteId, DallevikType = 1, SiteName = "Line 1", Country = "Denmark", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikSite { Id = OtherSiteId, DallevikType = 1, SiteName = "Line 2", Country = "Norway", IsSiteEnabled = true });
         connection.Insert(new LocalDallevikCountry { Country = "Denmark" });
         connection.Insert(new LocalDallevikCountry { Country = "Norway" });
         AddUser(connection, SuperManagerId, "Sara Super", "localsuper", isSuperManager: true, isSiteManager: false);
         AddUser(connection, SiteManagerId, "Siri Site", "localsitemanager", isSuperManager: false, isSiteManager: true);
         AddUser(connection, OperatorId, "Otto Operator", "localoperator", isSuperManager: false, isSiteManager: false);
         AddUser(connection, DisabledId, "Dora Disabled", "localdisabled", isSuperManager: false, isSiteManager: false, isEnabled: false);
+        CDataAccess.GetCurrentCompanyIdAndSiteId(connection, App.Logger);
         return connection;
     }
 
@@ -172,5 +199,80 @@ internal static class LocalData
         connection.DeleteAll<LocalDallevikCurrentUser>();
         LocalDallevikUser user = connection.Table<LocalDallevikUser>().Where(x => x.Id == userId).First();
         connection.Insert(new LocalDallevikCurrentUser { DallevikUserId = userId, DallevikUserName = user.FullName, LoggedInAt = DateTime.Now });
+    }
+}
+
+/// <summary>
+/// The cloud-store stand-in's seed data (stubs/cosmos/seed.json) and direct access to the store.
+/// </summary>
+internal static class CloudData
+{
+    public const string CompanyId = "c0000000-0000-4000-8000-000000000001", SiteId = "50000000-0000-4000-8000-000000000001";
+    public const string OperatorId = "a0000000-0000-4000-8000-000000000004";
+
+    public static Microsoft.Azure.Cosmos.Container Container()
+    {
+        CDataAccess.ReadAllAppSettings(App.Configuration);
+        return CDataAccess.GetDallevikContainer(App.Logger).GetAwaiter().GetResult()!;
+    }
+
+    /// <summary>
+    /// A fresh database holding the first setup of the seed company's first site, synced.
+    /// </summary>
+    public static SQLite.SQLiteConnection SetUp()
+    {
+        App.DeleteDatabase();
+        SQLite.SQLiteConnection connection = App.Connect();
+        connection.Insert(new LocalDallevikIds { CompanyId = CompanyId, SiteId = SiteId, UpdatedAt = DateTimeOffset.UtcNow });
+        CDataAccess.GetCurrentCompanyIdAndSiteId(connection, App.Logger);
+        CDataAccess.SyncAll(CompanyId, connection, Container(), App.Logger).GetAwaiter().GetResult();
+        return connection;
+    }
+
+    public static T Read<T>(string id) => CDataAccess.ReadDallevikByIdAsync<T>(id, Container(), App.Logger).GetAwaiter().GetResult()!;
+}
+
+internal static class Repo
+{
+    /// <summary>
+    /// A path inside the checkout, which holds the tests' bin folder.
+    /// </summary>
+    public static string Path(string relativePath)
+    {
+        DirectoryInfo directory = new(AppDomain.CurrentDomain.BaseDirectory);
+        while (!Directory.Exists(System.IO.Path.Combine(directory.FullName, "stubs")))
+            directory = directory.Parent!;
+        return System.IO.Path.Combine(directory.FullName, relativePath);
+    }
+}
+
+/// <summary>
+/// Messages the SMTP sink stand-in received (stubs/run/mail.log).
+/// </summary>
+internal static class Mail
+{
+    /// <summary>
+    /// The envelope's recipients and the newest parsed message whose subject holds the text; waits for it.
+    /// </summary>
+    public static (string Recipients, MimeKit.MimeMessage Message) Received(string subjectPart)
+    {
+        DateTime deadline = DateTime.Now.AddSeconds(15);
+        while (true)
+        {
+            string log = File.ReadAllText(Repo.Path("stubs/run/mail.log"));
+            foreach (string block in log.Split(new[] { "---- END OF MESSAGE ----" }, StringSplitOptions.None).Reverse())
+            {
+                int recipientsAt = block.IndexOf("RCPT TO: ", StringComparison.Ordinal);
+                if (recipientsAt < 0)
+                    continue;
+                int contentAt = block.IndexOf('\n', recipientsAt) + 1;
+                var message = MimeKit.MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(block.Substring(contentAt))));
+                if (message.Subject.Contains(subjectPart))
+                    return (block.Substring(recipientsAt, contentAt - recipientsAt), message);
+            }
+            if (DateTime.Now > deadline)
+                throw new TimeoutException("no mail with subject " + subjectPart);
+            Thread.Sleep(200);
+        }
     }
 }
