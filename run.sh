@@ -5,6 +5,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 # Lets the program's Windows paths with backslashes (helpfile\\FixtureLine.chm) resolve under Mono.
 export MONO_IOMAP=all
+# Host stand-ins: explorer.exe, xdg-open and the help viewer log what they are asked to open.
+export PATH="$PWD/stubs/bin:$PATH" MONO_HELP_VIEWER="$PWD/stubs/bin/help-viewer" FIXTURELINE_HOST_LOG="$PWD/stubs/run/host.log"
 configuration="${CONFIGURATION:-Debug}"
 dotnet build src/TaldaFen.csproj -c "$configuration" -nologo -v q -clp:"NoSummary;ErrorsOnly"
 out=$(echo src/bin/"$configuration"/net48/*/)

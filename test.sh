@@ -5,9 +5,10 @@ set -uo pipefail
 cd "$(dirname "$0")"
 # Lets the program's Windows paths with backslashes (helpfile\\FixtureLine.chm) resolve under Mono.
 export MONO_IOMAP=all
+# Host stand-ins: explorer.exe, xdg-open and the help viewer log what they are asked to open.
+export PATH="$PWD/stubs/bin:$PATH" MONO_HELP_VIEWER="$PWD/stubs/bin/help-viewer" FIXTURELINE_HOST_LOG="$PWD/stubs/run/host.log"
 dotnet build tests/TaldaFen.Tests/TaldaFen.Tests.csproj -nologo -v q -clp:"NoSummary;ErrorsOnly" || exit 1
 stubs/start.sh || exit 1
-export PATH="$PWD/stubs/bin:$PATH"
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 tests=$(echo tests/TaldaFen.Tests/bin/Debug/net48/*/TaldaFen.Tests.dll)
 mkdir -p stubs/run

@@ -109,9 +109,16 @@ namespace CommonLib
             return false;
         }
 
+        /// <summary>
+        /// Opens the link in the default browser. Mono's shell execute does not reach the
+        /// desktop's opener, so other systems than Windows ask xdg-open directly.
+        /// </summary>
         public static void OpenLinkInBrowser(string url)
         {
-            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+            else
+                Process.Start("xdg-open", url);
         }
 
         /// <summary>

@@ -24,7 +24,8 @@ if ! is_listening 8081; then
   wait_for 8081 run/cosmos.log "Seeded"
 fi
 
-# Dallevik web and the country service on 8090.
+# Dallevik web and the country service on 8090; the setup file is the stand-in in setup/.
+[ web/content/FixtureLineSetup.exe -nt setup/FixtureLineSetup.cs ] || mcs -nologo -out:web/content/FixtureLineSetup.exe setup/FixtureLineSetup.cs
 if ! is_listening 8090; then
   nohup /usr/bin/python3 -m http.server 8090 --bind 127.0.0.1 --directory web > run/web.log 2>&1 &
   wait_for 8090 run/web.log ""

@@ -39,7 +39,8 @@ internal static class Ui
         using var ready = new ManualResetEventSlim();
         var thread = new Thread(() =>
         {
-            Application.ThreadException += (_, e) => errors.Add(e.Exception);
+            // Events still queued for the forms of an earlier test reach them disposed.
+            Application.ThreadException += (_, e) => { if (e.Exception is not ObjectDisposedException) errors.Add(e.Exception); };
             context = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(context);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -57,6 +58,7 @@ internal static class Ui
     public static void Run(Func<Task> body, int timeoutSeconds = 90)
     {
         Messages.Clear();
+        errors.Clear();
         var done = new TaskCompletionSource<bool>();
         uiThread.Value.Post(_ =>
         {
@@ -112,9 +114,10 @@ internal static class Ui
                 Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(form));
                 form.DialogResult = Answer;
             }
-            else if (seenForms.Add(form))
+            else if (seenForms.Add(form) && OnDialog != null)
             {
-                OnDialog?.Invoke(form);
+                Action<Form> onDialog = OnDialog;
+                SynchronizationContext.Current!.Post(_ => onDialog(form), null);
             }
         }
     }
@@ -274,5 +277,34 @@ internal static class Mail
                 throw new TimeoutException("no mail with subject " + subjectPart);
             Thread.Sleep(200);
         }
+    }
+}
+
+internal static class MainWindow
+{
+    /// <summary>
+    /// Opens the main window as StartProgram does and logs in through its LoginDialog.
+    /// </summary>
+    public static MainForm LogIn(string userId, string password = LocalData.Password)
+    {
+        var main = new MainForm(App.Logger, App.Configuration);
+        Ui.OnDialog = form =>
+        {
+            if (form is not LoginDialog login)
+                return;
+            Ui.Control<ComboBox>(login, "cmbUserName").SelectedValue = userId;
+            Ui.Control<TextBox>(login, "passwordTextBox").Text = password;
+            Ui.Control<Button>(login, "btnLogin").PerformClick();
+        };
+        main.Show();
+        Ui.WaitUntil(() => Ui.Control<Label>(main, "lblSystemInfo").Text.Contains("User:"));
+        Ui.OnDialog = null;
+        return main;
+    }
+
+    public static string HostLog()
+    {
+        string path = Repo.Path("stubs/run/host.log");
+        return File.Exists(path) ? File.ReadAllText(path) : "";
     }
 }

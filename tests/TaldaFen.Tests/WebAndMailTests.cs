@@ -150,7 +150,7 @@ public class WebAndMailTests
         LocalData.Fresh(isOnline: true).Close();
         (string fileName, string error) = CDataAccess.GetSetupFileFromDallevikWeb(App.Logger).GetAwaiter().GetResult();
         Assert.Equal("", error);
-        Assert.Equal(File.ReadAllText(Repo.Path("stubs/web/content/FixtureLineSetup.exe")), File.ReadAllText(fileName));
+        Assert.Equal(File.ReadAllBytes(Repo.Path("stubs/web/content/FixtureLineSetup.exe")), File.ReadAllBytes(fileName));
     }
 
     [Fact]
