@@ -78,6 +78,8 @@ namespace TaldaFen
                 {
                     if (!process.HasExited)
                         process.Kill();
+                    // Kill only starts the termination; the exit values exist once it is done.
+                    process.WaitForExit();
                     Process_Exited(sender, e, "forced stop by application close by user");
                 }
                 catch (Exception ex)
@@ -437,6 +439,8 @@ namespace TaldaFen
                 {
                     if (!process.HasExited)
                         process.Kill();
+                    // Kill only starts the termination; the exit values exist once it is done.
+                    process.WaitForExit();
                     Process_Exited(sender, e, "forced stop by Finish button");
                 }
                 catch (Exception ex)

@@ -222,6 +222,19 @@ namespace TaldaFen
 
             data.Id = CDataAccess.CurrentCompanyId;
             data.DallevikType = 3;
+            data.CompanyName = companyName;
+            data.Phone = phone;
+            data.Fax = faxNumber;
+            data.AddressLine1 = addressLine1;
+            data.AddressLine2 = addressLine2;
+            data.AddressLine3 = addressLine3;
+            data.City = city;
+            data.StateOrProvince = stateOrProvince;
+            data.PostalCode = postalCode;
+            data.Country = country?.ToString();
+            data.IsCompanyEnabled = isCompanyEnabled;
+            data.Notes = notes;
+            data.SiteIds = sQLiteConnection.Table<LocalDallevikCompany>().Where(x => x.Id == data.Id).FirstOrDefault()?.SiteIds;
             // UpdatedAt is in UTC, so it does not depend on the machine's time zone.
             data.UpdatedAt = DateTimeOffset.UtcNow;
 
