@@ -1,7 +1,8 @@
 // Stand-in for the .NET 6 Windows Forms member TextBox.PlaceholderText, which Mono's Windows Forms
 // lacks. The hint is a grey label laid over the box, shown while the box is empty and has no
-// focus; the box's Text is never changed.
+// focus; a click on it focuses the box and is the box's click. The box's Text is never changed.
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace System.Windows.Forms
@@ -9,6 +10,7 @@ namespace System.Windows.Forms
     public static class TextBoxPlaceholderExtensions
     {
         private static readonly ConditionalWeakTable<TextBox, Label> Hints = new();
+        private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)!;
 
         extension(TextBox textBox)
         {
@@ -27,7 +29,11 @@ namespace System.Windows.Forms
         private static Label CreateHint(TextBox textBox)
         {
             Label hint = new() { Dock = DockStyle.Fill, ForeColor = SystemColors.GrayText, Cursor = Cursors.IBeam };
-            hint.Click += (_, _) => textBox.Focus();
+            hint.Click += (_, e) =>
+            {
+                textBox.Focus();
+                OnClick.Invoke(textBox, new object[] { e });
+            };
             textBox.Controls.Add(hint);
             textBox.TextChanged += (_, _) => UpdateHint(textBox, hint);
             textBox.Enter += (_, _) => UpdateHint(textBox, hint);
