@@ -166,10 +166,10 @@ namespace TaldaFen
             else if (loginDialogResult == DialogResult.OK)
             {
                 // after login successful, continue w/MainForm.
+                this.ShowInTaskbar = true;
                 this.WindowState = FormWindowState.Maximized;
                 clockTimer.Start();
                 this.Opacity = 1;
-                this.ShowInTaskbar = true;
                 // Get currentUserID
                 (bool, string, string) currentUserIdAndFullName = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
                 currentUserId = currentUserIdAndFullName.Item2;

@@ -96,6 +96,8 @@ public class FormsTests
             Ui.Control<TextBox>(main, "txbTestFixtureFile").Text = endless;
             runNow.PerformClick();
             Ui.WaitUntil(() => Ui.Control<Button>(main, "btnFinish").Visible);
+            // On screen: Visible controls of a form whose window was recreated may have no window.
+            Assert.True(Ui.Control<Button>(main, "btnFinish").Created && Ui.Control<Label>(main, "lblRunningTime").Created);
             Ui.Control<Button>(main, "btnFinish").PerformClick();
             Ui.WaitUntil(() => connection.Table<LocalDallevikTestTask>().Count() == 2);
         });
