@@ -161,7 +161,7 @@ namespace TaldaFen
             {
                 // cancel login, so exit app
                 this.DialogResult = DialogResult.Cancel;
-                CommonLibrary.ApplicationExitWithCode(ApplicationExitCode.FirstSetupDidNotFinish);
+                CommonLibrary.ApplicationExitWithCode(ApplicationExitCode.LoginDidNotComplete);
             }
             else if (loginDialogResult == DialogResult.OK)
             {
