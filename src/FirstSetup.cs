@@ -221,6 +221,7 @@ namespace TaldaFen
                     // setup still finishes with the ids saved locally.
                     Task.Run(() => CDataAccess.SyncAll(CDataAccess.CurrentCompanyId, sQLiteConnection, container, _logger)).Wait();
                 }
+                Task.Run(() => CDataAccess.SyncCountries(sQLiteConnection, _logger)).Wait();
             }
 
             // close sqlite connection

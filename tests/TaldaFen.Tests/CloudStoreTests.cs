@@ -35,6 +35,7 @@ public class CloudStoreTests
         LocalDallevikIds ids = connection.Table<LocalDallevikIds>().Single();
         Assert.Equal((CloudData.CompanyId, CloudData.SiteId), (ids.CompanyId, ids.SiteId));
         Assert.Contains(connection.Table<LocalDallevikUser>().ToList(), x => x.UserName == "operator1" && x.CompanyId == CloudData.CompanyId);
+        Assert.Contains(connection.Table<LocalDallevikCountry>().ToList(), x => x.Country == "Denmark");
     }
 
     [Fact]
