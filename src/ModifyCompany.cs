@@ -156,7 +156,7 @@ namespace TaldaFen
             this.cmbCountry.DataSource = new BindingSource(allCountries, null);
             // This is set after binding. It selects the entry whose Country value equals the
             // stored one.
-            this.cmbCountry.SelectedValue = existingData.Country;
+            this.cmbCountry.SelectedValue = existingData.Country ?? string.Empty;
 
             this.ckbIsCompanyEnabled.Checked = existingData.IsCompanyEnabled;
 

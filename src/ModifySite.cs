@@ -114,7 +114,7 @@ namespace TaldaFen {
                 this.cmbCountry.ValueMember = "Country";
                 var source = new BindingSource(countries, null);
                 this.cmbCountry.DataSource = source;
-                cmbCountry.SelectedValue = site!.Country;
+                cmbCountry.SelectedValue = site!.Country ?? string.Empty;
                 ckbIsSiteEnabled.Checked = site.IsSiteEnabled;
                 txbNotes.Text = site.Notes;
                 // Show dropdown to select user and go to user screen
@@ -210,6 +210,7 @@ namespace TaldaFen {
             if (string.IsNullOrEmpty(currentSiteId)) {
                 LocalDallevikCompany company = sQLiteConnection!.Table<LocalDallevikCompany>().Where(x => x.Id == CDataAccess.CurrentCompanyId).FirstOrDefault()!;
                 company.SiteIds = CDataAccess.AddToSiteIds(company.SiteIds, site.Id);
+                company.UpdatedAt = DateTimeOffset.UtcNow;
                 sQLiteConnection.Update(company);
             }
             // Show message

@@ -149,8 +149,11 @@ public class FormsTests
     [Fact]
     public void Company_edits_stay_a_new_site_joins_the_company_and_site_roles_follow_the_ticks()
     {
-        using SQLiteConnection connection = LocalData.Fresh();
+        using SQLiteConnection connection = LocalData.Fresh(isOnline: true);
         LocalData.LogIn(connection, LocalData.SuperManagerId);
+        Microsoft.Azure.Cosmos.Container container = CloudData.Container();
+        void Sync() => Task.Run(() => CDataAccess.SyncAll(LocalData.CompanyId, connection, container, App.Logger)).Wait();
+        string addedSiteId = "";
         Ui.Run(() =>
         {
             var company = new ModifyCompany(App.Logger, App.Configuration);
@@ -163,6 +166,7 @@ public class FormsTests
             company.Show();
             Assert.Equal(("Local Company", "+45 1234 5678", "Norway"), (Ui.Control<TextBox>(company, "txbCompanyName").Text, Ui.Control<TextBox>(company, "txbPhone").Text, (string)Ui.Control<ComboBox>(company, "cmbCountry").SelectedValue));
             Assert.True(Ui.Control<CheckBox>(company, "ckbIsCompanyEnabled").Checked);
+            Sync();
 
             Ui.OnDialog = form =>
             {
@@ -172,7 +176,15 @@ public class FormsTests
                 Ui.Control<Button>(form, "btnSave").PerformClick();
             };
             Ui.Click(company, "lklAddSite");
-            Assert.Contains("Line 3", Ui.Control<ComboBox>(company, "cmbSites").Items.Cast<LocalDallevikSite>().Select(x => x.SiteName));
+            ComboBox sites = Ui.Control<ComboBox>(company, "cmbSites");
+            addedSiteId = sites.Items.Cast<LocalDallevikSite>().Single(x => x.SiteName == "Line 3").Id!;
+            // The new site has no country: Go opens it with none selected.
+            int countryIndex = 0;
+            Ui.OnDialog = form => { countryIndex = Ui.Control<ComboBox>(form, "cmbCountry").SelectedIndex; form.Close(); };
+            sites.SelectedValue = addedSiteId;
+            Ui.Control<Button>(company, "btnGo").PerformClick();
+            Assert.Equal(-1, countryIndex);
+            Sync();
 
             var usersCompany = new ModifyUsersCompany(App.Logger, App.Configuration);
             usersCompany.Show();
@@ -193,6 +205,9 @@ public class FormsTests
             Ui.Control<Button>(usersSite, "btnSave").PerformClick();
         });
 
+        DallevikCompany pushed = CloudData.Read<DallevikCompany>(LocalData.CompanyId);
+        container.DeleteItemAsync<DallevikCompany>(LocalData.CompanyId, new Microsoft.Azure.Cosmos.PartitionKey(DallevikType.Company)).GetAwaiter().GetResult();
+        Assert.Contains(addedSiteId, CDataAccess.ConvertStringToSiteIds(pushed.SiteIds));
         LocalDallevikCompany saved = connection.Table<LocalDallevikCompany>().Single();
         Assert.Equal(3, CDataAccess.ConvertStringToSiteIds(saved.SiteIds).Count);
         Assert.Equal(("1 Road", "Aarhus"), (saved.AddressLine1, saved.City));
