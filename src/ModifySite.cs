@@ -101,20 +101,6 @@ namespace TaldaFen {
                 txbCity.Text = site.City;
                 txbStateOrProvince.Text = site.StateOrProvince;
                 txbPostalCode.Text = site.PostalCode;
-                // Set countries
-                List<LocalDallevikCountry> countries = sQLiteConnection.Table<LocalDallevikCountry>().ToList();
-                // DataSource must be cleared before Items.Clear, because WinForms rejects changes
-                // to Items while a list is bound. This matters because Load runs again from
-                // Refresh and after adding a user.
-                this.cmbCountry.DataSource = null;
-                this.cmbCountry.Items.Clear();
-                // Display and value are both the Country text, so SelectedValue can be matched
-                // directly against site.Country and saved back as a plain string.
-                this.cmbCountry.DisplayMember = "Country";
-                this.cmbCountry.ValueMember = "Country";
-                var source = new BindingSource(countries, null);
-                this.cmbCountry.DataSource = source;
-                cmbCountry.SelectedValue = site!.Country ?? string.Empty;
                 ckbIsSiteEnabled.Checked = site.IsSiteEnabled;
                 txbNotes.Text = site.Notes;
                 // Show dropdown to select user and go to user screen
@@ -141,6 +127,20 @@ namespace TaldaFen {
                 btnGo.Visible = false;
                 lklRefresh.Visible = false;
             }
+            // Set countries
+            List<LocalDallevikCountry> countries = sQLiteConnection.Table<LocalDallevikCountry>().ToList();
+            // DataSource must be cleared before Items.Clear, because WinForms rejects changes
+            // to Items while a list is bound. This matters because Load runs again from
+            // Refresh and after adding a user.
+            this.cmbCountry.DataSource = null;
+            this.cmbCountry.Items.Clear();
+            // Display and value are both the Country text, so SelectedValue can be matched
+            // directly against site.Country and saved back as a plain string.
+            this.cmbCountry.DisplayMember = "Country";
+            this.cmbCountry.ValueMember = "Country";
+            var source = new BindingSource(countries, null);
+            this.cmbCountry.DataSource = source;
+            cmbCountry.SelectedValue = site!.Country ?? string.Empty;
         }
 
         /// <summary>
@@ -171,8 +171,7 @@ namespace TaldaFen {
             }
             string stateOrProvince = CommonLibrary.CleanText(txbStateOrProvince.Text);
             string postalCode = CommonLibrary.CleanText(txbPostalCode.Text);
-            // SelectedValue is null when nothing is selected or the list was never bound, so
-            // country may be saved as null.
+            // SelectedValue is null when nothing is selected, so country may be saved as null.
             string? country = cmbCountry.SelectedValue?.ToString();
             bool isSiteEnabled = ckbIsSiteEnabled.Checked;
             string notes = CommonLibrary.CleanText(txbNotes.Text);

@@ -168,14 +168,17 @@ public class FormsTests
             Assert.True(Ui.Control<CheckBox>(company, "ckbIsCompanyEnabled").Checked);
             Sync();
 
+            int addCountries = 0;
             Ui.OnDialog = form =>
             {
+                addCountries = Ui.Control<ComboBox>(form, "cmbCountry").Items.Count;
                 Ui.Control<TextBox>(form, "txbSiteName").Text = "Line 3";
                 Ui.Control<TextBox>(form, "txbAddressLine1").Text = "3 Road";
                 Ui.Control<TextBox>(form, "txbCity").Text = "Vejle";
                 Ui.Control<Button>(form, "btnSave").PerformClick();
             };
             Ui.Click(company, "lklAddSite");
+            Assert.Equal(2, addCountries);
             ComboBox sites = Ui.Control<ComboBox>(company, "cmbSites");
             addedSiteId = sites.Items.Cast<LocalDallevikSite>().Single(x => x.SiteName == "Line 3").Id!;
             // The new site has no country: Go opens it with none selected.
