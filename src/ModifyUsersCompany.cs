@@ -301,7 +301,8 @@ namespace TaldaFen
             // Starts at 3 to skip the three header rows built by AddFrist3Rows.
             for (int rowIndex = 3; rowIndex < this.tlbUsersAndSites.RowCount; rowIndex++)
             {
-                Label lblUserId = this.tlbUsersAndSites.GetControlFromPosition(1, rowIndex) as Label;
+                // GetControlFromPosition skips hidden controls, so the hidden id labels are found by their cells.
+                Label lblUserId = this.tlbUsersAndSites.Controls.Cast<Control>().FirstOrDefault(x => this.tlbUsersAndSites.GetCellPosition(x) == new TableLayoutPanelCellPosition(1, rowIndex)) as Label;
                 string userId = CommonLibrary.CleanText(lblUserId?.Text);
 
 
@@ -310,7 +311,7 @@ namespace TaldaFen
                 List<DallevikUserRole> newUserRoles = new List<DallevikUserRole>();
                 foreach (LocalDallevikSite site in allSites)
                 {
-                    string siteId = CommonLibrary.CleanText((this.tlbUsersAndSites.GetControlFromPosition(HiddenUserIdColumnIndex + 2 + index * 2, 1) as Label)?.Text);
+                    string siteId = CommonLibrary.CleanText((this.tlbUsersAndSites.Controls.Cast<Control>().FirstOrDefault(x => this.tlbUsersAndSites.GetCellPosition(x) == new TableLayoutPanelCellPosition(HiddenUserIdColumnIndex + 2 + index * 2, 1)) as Label)?.Text);
 
                     CheckBox ckbIsInSite = this.tlbUsersAndSites.GetControlFromPosition(HiddenUserIdColumnIndex + 1 + index * 2, rowIndex) as CheckBox;
                     CheckBox ckbIsManager = this.tlbUsersAndSites.GetControlFromPosition(HiddenUserIdColumnIndex + 2 + index * 2, rowIndex) as CheckBox;

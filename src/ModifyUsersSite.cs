@@ -230,7 +230,8 @@ namespace TaldaFen
             // listed user gets a new UpdatedAt.
             for (int row = 1; row < tlbUsersAndSites.RowCount; row++)
             {
-                var hidUserId = tlbUsersAndSites.GetControlFromPosition(HiddenUserIdColumnIndex, row) as Label;
+                // GetControlFromPosition skips hidden controls, so the hidden Id label is found by its cell.
+                var hidUserId = tlbUsersAndSites.Controls.Cast<Control>().FirstOrDefault(x => tlbUsersAndSites.GetCellPosition(x) == new TableLayoutPanelCellPosition(HiddenUserIdColumnIndex, row)) as Label;
                 var ckbIsInSite = tlbUsersAndSites.GetControlFromPosition(IsInSiteColumnIndex, row) as CheckBox;
                 var ckbIsManager = tlbUsersAndSites.GetControlFromPosition(IsManagerColumnIndex, row) as CheckBox;
 
