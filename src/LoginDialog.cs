@@ -71,6 +71,12 @@ public class LoginDialog : Form
 
       var company = sQLiteConnection.Table<LocalDallevikCompany>().Where(x => x.Id == CDataAccess.CurrentCompanyId).FirstOrDefault();
 
+      if (company == null)
+      {
+         CommonLibrary.ShowMessageBox($"Company {CDataAccess.CurrentCompanyId} not found!", isError: true);
+         return;
+      }
+
       if (!company.IsCompanyEnabled)
       {
          CommonLibrary.ShowMessageBox($"Company {CDataAccess.CurrentCompanyId} disabled!", isError: true);
@@ -84,6 +90,12 @@ public class LoginDialog : Form
       }
 
       var site = sQLiteConnection.Table<LocalDallevikSite>().Where(x => x.Id == CDataAccess.CurrentSiteId).FirstOrDefault();
+
+      if (site == null)
+      {
+         CommonLibrary.ShowMessageBox($"Site {CDataAccess.CurrentSiteId} not found!", isError: true);
+         return;
+      }
 
       if (!site.IsSiteEnabled)
       {
@@ -235,11 +247,11 @@ public class LoginDialog : Form
       Microsoft.Azure.Cosmos.Container? container = await CDataAccess.GetDallevikContainer(_logger);
 
       if (container != null)
-         Task.Run(() => CDataAccess.SyncAll(CDataAccess.CurrentCompanyId, sQLiteConnection, container, _logger)).Wait();
+         await Task.Run(() => CDataAccess.SyncAll(CDataAccess.CurrentCompanyId, sQLiteConnection, container, _logger));
 
       CDataAccess.ReadAllAppSettings(_configuration);
 
-      Task.Run(() => CDataAccess.SyncCountries(sQLiteConnection, _logger)).Wait();
+      await Task.Run(() => CDataAccess.SyncCountries(sQLiteConnection, _logger));
 
       CDataAccess.WriteDallevikTextLog(
          CommonLibrary.AddLineWithTimeStamp("Login Dialog Sync All End."), _logger);

@@ -95,6 +95,12 @@ public partial class ReLoginDialog : Form
         }
 
         LocalDallevikCompany? localDallevikCompany = sQLiteConnection.Table<LocalDallevikCompany>().Where(x => x.Id == CDataAccess.CurrentCompanyId).FirstOrDefault();
+        if (localDallevikCompany == null)
+        {
+            CommonLibrary.ShowMessageBox($"Company {CDataAccess.CurrentCompanyId} not found!", true);
+            return;
+        }
+
         if (localDallevikCompany.IsCompanyEnabled != true)
         {
             CommonLibrary.ShowMessageBox($"Company {CDataAccess.CurrentCompanyId} disabled!", true);
@@ -108,6 +114,12 @@ public partial class ReLoginDialog : Form
         }
 
         LocalDallevikSite? localDallevikSite = sQLiteConnection.Table<LocalDallevikSite>().Where(x => x.Id == CDataAccess.CurrentSiteId).FirstOrDefault();
+        if (localDallevikSite == null)
+        {
+            CommonLibrary.ShowMessageBox($"Site {CDataAccess.CurrentSiteId} not found!", true);
+            return;
+        }
+
         if (localDallevikSite.IsSiteEnabled != true)
         {
             CommonLibrary.ShowMessageBox($"Site {CDataAccess.CurrentSiteId} disabled!", true);

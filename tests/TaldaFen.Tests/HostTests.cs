@@ -24,6 +24,13 @@ public class HostTests
                 Ui.Control<TextBox>(form, "passwordTextBox").Text = "wrong";
                 Ui.Control<Button>(form, "btnLogin").PerformClick();
                 Ui.Control<TextBox>(form, "passwordTextBox").Text = LocalData.Password;
+                // A company or site missing from SQLite is refused, not a crash.
+                foreach (string table in new[] { "LocalDallevikCompany", "LocalDallevikSite" })
+                {
+                    connection.Execute($"UPDATE {table} SET Id = 'gone-' || Id");
+                    Ui.Control<Button>(form, "btnLogin").PerformClick();
+                    connection.Execute($"UPDATE {table} SET Id = substr(Id, 6)");
+                }
                 Ui.Control<Button>(form, "btnLogin").PerformClick();
             };
             Thread.Sleep(200);
@@ -31,7 +38,7 @@ public class HostTests
             Ui.WaitUntil(() => connection.Table<LocalDallevikLog>().Count() == logins + 1 && main.Visible);
         });
         Assert.True(wasMainHidden);
-        Assert.Contains("Wrong password!", Ui.Messages);
+        Assert.Equal(new[] { "Wrong password!", $"Company {LocalData.CompanyId} not found!", $"Site {LocalData.SiteId} not found!" }, Ui.Messages);
     }
 
     [Fact]
