@@ -65,10 +65,10 @@ namespace TaldaFen
 
             (bool GetCurrentManagerIdAndFullNameResult, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
             // The sender's name and email come from the local user row that matches the current
-            // user id.
-            LocalDallevikUser currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault()!;
+            // user id; with no such row they stay empty.
+            LocalDallevikUser? currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault();
 
-            lblFrom.Text = $"From {currentManager.FullName} ({currentManager.Email})";
+            lblFrom.Text = $"From {currentManager?.FullName} ({currentManager?.Email})";
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -120,7 +120,7 @@ namespace TaldaFen
             (bool GetCurrentManagerIdAndFullNameResult, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
             // The sender is looked up again at send time with the same query as Load. Its Email
             // becomes the Bcc address.
-            LocalDallevikUser currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault()!;
+            LocalDallevikUser? currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault();
 
             // send email to the feedback address, CC the developer using DeveloperEmailAddress, and BCC the current manager using currentManager.Email
             if (await CommonLibrary.CheckForInternetConnection(10))
@@ -128,7 +128,7 @@ namespace TaldaFen
                 //send email
                 bool emailResult = await CMailKit.SendEmailAsync("feedback@vendor.example",
                                                                  CommonLibrary.DeveloperEmailAddress,
-                                                                 currentManager.Email,
+                                                                 currentManager?.Email,
                                                                  subject,
                                                                  content);
                 // The send result is only reported, and the form closes either way. Nothing is
@@ -143,7 +143,7 @@ namespace TaldaFen
                 {
                     ToEmail = "feedback@vendor.example",
                     CcEmail = CommonLibrary.DeveloperEmailAddress,
-                    BccEmail = currentManager.Email,
+                    BccEmail = currentManager?.Email,
                     EmailSubject = subject,
                     EmailHtmlBody = content,
                     UpdatedAt = DateTimeOffset.UtcNow

@@ -80,7 +80,7 @@ namespace TaldaFen
                     }
                 }
 
-                cmbUserName.SelectedValue = currentUserId;
+                cmbUserName.SelectedValue = currentUserId ?? string.Empty;
             }
             else
             {
@@ -124,7 +124,7 @@ namespace TaldaFen
                         }
                     }
 
-                    cmbUserName.SelectedValue = currentUserId;
+                    cmbUserName.SelectedValue = currentUserId ?? string.Empty;
                 }
             }
 
@@ -214,7 +214,7 @@ namespace TaldaFen
                 ActionTime = DateTime.Now,
                 Channel = "App",
                 CompanyId = CDataAccess.CurrentCompanyId,
-                CompanyName = company.CompanyName,
+                CompanyName = company?.CompanyName,
                 IpV4Address = CommonLibrary.GetCurrentUserIpV4Address(),
                 IpV4Name = CommonLibrary.GetCurrentUserIpV4Name(),
                 DallevikType = 4,
@@ -222,7 +222,7 @@ namespace TaldaFen
                 UserName = user.FullName,
                 UpdatedAt = DateTimeOffset.UtcNow,
                 SiteId = CDataAccess.CurrentSiteId,
-                SiteName = site.SiteName
+                SiteName = site?.SiteName
             };
 
             // Store authority log

@@ -76,7 +76,7 @@ namespace TaldaFen
             var manager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerIdAndFullNameResult.Item2).FirstOrDefault();
 
             isSiteManager = false;
-            var usRoles = CDataAccess.ConvertStringToUserRoles(manager.UserRoles);
+            var usRoles = CDataAccess.ConvertStringToUserRoles(manager?.UserRoles);
             if (usRoles != null && usRoles.Count > 0)
             {
                 foreach (var item in usRoles)
@@ -88,12 +88,12 @@ namespace TaldaFen
                 }
             }
 
-            if (manager.IsCompanyManager)
+            if (manager?.IsCompanyManager == true)
             {
                 isCompanyManager = true;
             }
 
-            if (manager.IsSuperManager)
+            if (manager?.IsSuperManager == true)
             {
                 isSuperManager = true;
             }
@@ -128,7 +128,7 @@ namespace TaldaFen
                 this.ckbIsSuperManager.Visible = false;
             }
 
-            sQLiteConnection = CDataAccess.GetSQLiteConnection(_logger).Item1;
+            sQLiteConnection ??= CDataAccess.GetSQLiteConnection(_logger).Item1;
             LocalDallevikUser dbObject = new LocalDallevikUser();
 
             if (!string.IsNullOrEmpty(currentUserId))

@@ -25,10 +25,15 @@ public class WebAndMailTests
     public void Feedback_needs_a_subject_and_is_mailed_with_the_developer_in_cc_and_the_sender_in_bcc()
     {
         using SQLiteConnection connection = LocalData.Fresh(isOnline: true);
-        LocalData.LogIn(connection, LocalData.OperatorId);
         string subject = "Feedback " + Guid.NewGuid();
         Ui.Run(() =>
         {
+            // With no current user in SQLite the sender stays empty.
+            var unknown = new Feedback(App.Logger, App.Configuration);
+            unknown.Show();
+            Assert.Equal("From  ()", Ui.Control<Label>(unknown, "lblFrom").Text);
+            LocalData.LogIn(connection, LocalData.OperatorId);
+
             Feedback refused = SendFeedback("", "no subject");
             Ui.WaitUntil(() => Ui.Messages.Contains("Subject is empty!"));
             Assert.True(refused.Visible);
@@ -92,6 +97,11 @@ public class WebAndMailTests
         using SQLiteConnection connection = LocalData.Fresh();
         Ui.Run(() =>
         {
+            // From the login with no remembered user, nothing is preselected.
+            var unknown = new ForgotPassword(App.Logger, App.Configuration, null);
+            unknown.Show();
+            Assert.Equal(-1, Ui.Control<ComboBox>(unknown, "cmbUserName").SelectedIndex);
+
             var form = new ForgotPassword(App.Logger, App.Configuration, LocalData.OperatorId);
             form.Show();
             Ui.Control<Button>(form, "btnSend").PerformClick();
