@@ -124,6 +124,8 @@ namespace TaldaFen
         {
             // get company id
             string selectedCompanyId = CommonLibrary.CleanText(cmbCompanies.SelectedValue);
+            // Save waits for this company's site list, so it cannot pair the company with another one's site.
+            btnSave.Enabled = false;
 
             // get cosmos dallevik container if it is there
             container ??= await CDataAccess.GetDallevikContainer(_logger);
@@ -154,6 +156,10 @@ namespace TaldaFen
                 dallevikSites = await CDataAccess.GetDallevikSitesByIdsAsync(uniqueSiteIds, container, _logger);
             }
 
+            // A later company change reads its own sites; this older read must not fill the list or abort.
+            if (selectedCompanyId != CommonLibrary.CleanText(cmbCompanies.SelectedValue))
+                return;
+
             // throw error if no sites found
             if (dallevikSites is null || dallevikSites.Count == 0)
             {
@@ -169,6 +175,7 @@ namespace TaldaFen
             cmbSites.DisplayMember = "SiteName";
             cmbSites.ValueMember = "Id";
             cmbSites.DataSource = new BindingSource(dallevikSites, null);
+            btnSave.Enabled = true;
         }
 
         /// <summary>
@@ -219,9 +226,9 @@ namespace TaldaFen
                 {
                     // Sync happens only when online and the container is reachable. Otherwise
                     // setup still finishes with the ids saved locally.
-                    Task.Run(() => CDataAccess.SyncAll(CDataAccess.CurrentCompanyId, sQLiteConnection, container, _logger)).Wait();
+                    await Task.Run(() => CDataAccess.SyncAll(CDataAccess.CurrentCompanyId, sQLiteConnection, container, _logger));
                 }
-                Task.Run(() => CDataAccess.SyncCountries(sQLiteConnection, _logger)).Wait();
+                await Task.Run(() => CDataAccess.SyncCountries(sQLiteConnection, _logger));
             }
 
             // close sqlite connection

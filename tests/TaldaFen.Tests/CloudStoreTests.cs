@@ -24,7 +24,11 @@ public class CloudStoreTests
             Ui.WaitUntil(() => companies.Visible && sites.Items.Count > 0);
             Assert.Equal(new[] { "Nordhavn Fixtures", "Vestby Assembly" }, companies.Items.Cast<DallevikCompany>().Select(x => x.CompanyName).OrderBy(x => x));
 
+            // Enter right after a company change waits for that company's sites.
+            companies.SelectedValue = "c0000000-0000-4000-8000-000000000002";
+            Ui.WaitUntil(() => sites.Items.Cast<DallevikSite>().Any(x => x.SiteName == "Odense Line"));
             companies.SelectedValue = CloudData.CompanyId;
+            Ui.Control<Button>(form, "btnSave").PerformClick();
             Ui.WaitUntil(() => sites.Items.Cast<DallevikSite>().Count(x => x.SiteName!.StartsWith("Aarhus")) == 2);
             sites.SelectedValue = CloudData.SiteId;
             Ui.Control<Button>(form, "btnSave").PerformClick();
