@@ -7,7 +7,7 @@ namespace TaldaFen
     public class IdleTimeFinder
     {
         [return: MarshalAs(UnmanagedType.Bool)]
-        [DllImport("User32.dll")]
+        [DllImport("User32.dll", SetLastError = true)]
         private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
 
         [DllImport("Kernel32.dll")]
@@ -33,7 +33,7 @@ namespace TaldaFen
             lastInPut.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInPut);
             if (!GetLastInputInfo(ref lastInPut))
             {
-                throw new Exception(GetLastError().ToString());
+                throw new Exception(Marshal.GetLastWin32Error().ToString());
             }
             else
             {

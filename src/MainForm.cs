@@ -339,7 +339,7 @@ namespace TaldaFen
 
         private void libTaskList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if ((libTaskList.Items.Count > 0) && (libTaskList.SelectedIndex > 0))
+            if ((libTaskList.Items.Count > 0) && (libTaskList.SelectedIndex >= 0))
                 libTaskList.SelectedIndex = -1;
         }
         private void AddTextToLog(String text, Color color)
