@@ -217,7 +217,7 @@ namespace TaldaFen
                 CompanyName = company?.CompanyName,
                 IpV4Address = CommonLibrary.GetCurrentUserIpV4Address(),
                 IpV4Name = CommonLibrary.GetCurrentUserIpV4Name(),
-                DallevikType = 4,
+                DallevikType = DallevikType.Log,
                 DallevikUserId = user.Id,
                 UserName = user.FullName,
                 UpdatedAt = DateTimeOffset.UtcNow,

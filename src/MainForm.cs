@@ -461,7 +461,7 @@ namespace TaldaFen
                     UpdatedAt = DateTimeOffset.UtcNow,
                     Id = CDataAccess.GenerateGuid(),
                     CompanyId = CDataAccess.CurrentCompanyId,
-                    DallevikType = (int)DallevikType.Testfixture,
+                    DallevikType = DallevikType.Testfixture,
                     SiteId = CDataAccess.CurrentSiteId,
                     BatchNumber = currentBatchNumber,
                 };
@@ -485,7 +485,7 @@ namespace TaldaFen
                     UpdatedAt = DateTimeOffset.UtcNow,
                     Id = CDataAccess.GenerateGuid(),
                     CompanyId = CDataAccess.CurrentCompanyId,
-                    DallevikType = (int)DallevikType.Testfixture,
+                    DallevikType = DallevikType.Testfixture,
                     SiteId = CDataAccess.CurrentSiteId,
                     BatchNumber = currentBatchNumber,
                 };
@@ -686,7 +686,7 @@ namespace TaldaFen
                 sQLiteConnection = CDataAccess.GetSQLiteConnection(_logger).Item1;
             try
             {
-                List<LocalDallevikTestTask> newTaskList = sQLiteConnection.Query<LocalDallevikTestTask>($"SELECT * FROM LocalDallevikTestTask WHERE UserId=? ORDER BY StartedAt DESC LIMIT {100}", currentUserId).ToList();
+                List<LocalDallevikTestTask> newTaskList = sQLiteConnection.Query<LocalDallevikTestTask>($"SELECT * FROM LocalDallevikTestTask WHERE UserId=? ORDER BY StartedAt DESC LIMIT 100", currentUserId).ToList();
                 if ((newTaskList != null) && (newTaskList.Count > 0))
                 {
                     libTaskList.Items.Clear();

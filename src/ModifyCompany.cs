@@ -221,7 +221,7 @@ namespace TaldaFen
             string notes = CommonLibrary.CleanText(this.txbNotes.Text);
 
             data.Id = CDataAccess.CurrentCompanyId;
-            data.DallevikType = 3;
+            data.DallevikType = DallevikType.Company;
             data.CompanyName = companyName;
             data.Phone = phone;
             data.Fax = faxNumber;

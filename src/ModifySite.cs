@@ -196,7 +196,7 @@ namespace TaldaFen {
             site.IsSiteEnabled = isSiteEnabled;
             site.Notes = notes;
             // DallevikType
-            site.DallevikType = 1;
+            site.DallevikType = DallevikType.Site;
             // Updated At
             site.UpdatedAt = DateTimeOffset.UtcNow;
             // Save to SQL lite

@@ -341,7 +341,7 @@ namespace TaldaFen
             }
 
             data.CompanyId = CDataAccess.CurrentCompanyId;
-            data.DallevikType = 2;
+            data.DallevikType = DallevikType.User;
             data.FullName = fullName;
             data.Email = email;
             data.UserName = userName;

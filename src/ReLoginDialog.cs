@@ -136,7 +136,7 @@ public partial class ReLoginDialog : Form
         LocalDallevikLog localDallevikLog = new()
         {
             Id = CDataAccess.GenerateGuid(),
-            DallevikType = 4,
+            DallevikType = DallevikType.Log,
             Action = "Login",
             ActionTime = DateTime.Now,
             UpdatedAt = DateTimeOffset.UtcNow,

@@ -53,7 +53,7 @@ public class CloudStoreTests
         user.UpdatedAt = DateTimeOffset.UtcNow;
         CDataAccess.UpdateSqlLite(user.Id, user, connection, App.Logger);
         string logId = CDataAccess.GenerateGuid();
-        connection.Insert(new LocalDallevikLog { Id = logId, DallevikType = 4, CompanyId = CloudData.CompanyId, Action = "Login", UpdatedAt = DateTimeOffset.UtcNow });
+        connection.Insert(new LocalDallevikLog { Id = logId, DallevikType = DallevikType.Log, CompanyId = CloudData.CompanyId, Action = "Login", UpdatedAt = DateTimeOffset.UtcNow });
         CDataAccess.SyncAll(CloudData.CompanyId, connection, container, App.Logger).GetAwaiter().GetResult();
         Assert.Equal(user.Notes, CloudData.Read<DallevikUser>(CloudData.OperatorId).Notes);
         Assert.Equal("Login", CloudData.Read<DallevikLog>(logId).Action);
@@ -86,7 +86,7 @@ public class CloudStoreTests
     {
         using SQLiteConnection connection = CloudData.SetUp();
         string taskId = CDataAccess.GenerateGuid();
-        connection.Insert(new LocalDallevikTestTask { Id = taskId, DallevikType = 5, CompanyId = CloudData.CompanyId, ExitCode = 3, UpdatedAt = DateTimeOffset.UtcNow });
+        connection.Insert(new LocalDallevikTestTask { Id = taskId, DallevikType = DallevikType.Testfixture, CompanyId = CloudData.CompanyId, ExitCode = 3, UpdatedAt = DateTimeOffset.UtcNow });
         IConfiguration configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["DallevikSyncInterval"] = "1" }).Build();
         using ServiceProvider provider = new ServiceCollection().AddLogging().AddScoped<DallevikSyncService>().BuildServiceProvider();
         using var service = new PeriodicDallevikSyncService(NullLogger<PeriodicDallevikSyncService>.Instance, provider.GetRequiredService<IServiceScopeFactory>(), configuration);

@@ -171,12 +171,12 @@ internal static class LocalData
         App.DeleteDatabase();
         SQLiteConnection connection = App.Connect();
         if (!isOnline)
-            connection.Insert(new LocalDallevikSystemSetting { Id = "offline", DallevikType = 6, SettingName = "DallevikWebBaseURL", SettingValue = "http://127.0.0.1:9" });
+            connection.Insert(new LocalDallevikSystemSetting { Id = "offline", DallevikType = DallevikType.SystemSetting, SettingName = "DallevikWebBaseURL", SettingValue = "http://127.0.0.1:9" });
         CDataAccess.ReadAllAppSettings(App.Configuration);
         connection.Insert(new LocalDallevikIds { CompanyId = CompanyId, SiteId = SiteId, UpdatedAt = DateTimeOffset.UtcNow });
-        connection.Insert(new LocalDallevikCompany { Id = CompanyId, DallevikType = 3, CompanyName = "Local Company", AddressLine1 = "1 Road", City = "Aarhus", Country = "Denmark", IsCompanyEnabled = true, SiteIds = $"{SiteId},{OtherSiteId}" });
-        connection.Insert(new LocalDallevikSite { Id = SiteId, DallevikType = 1, SiteName = "Line 1", Country = "Denmark", IsSiteEnabled = true });
-        connection.Insert(new LocalDallevikSite { Id = OtherSiteId, DallevikType = 1, SiteName = "Line 2", Country = "Norway", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikCompany { Id = CompanyId, DallevikType = DallevikType.Company, CompanyName = "Local Company", AddressLine1 = "1 Road", City = "Aarhus", Country = "Denmark", IsCompanyEnabled = true, SiteIds = $"{SiteId},{OtherSiteId}" });
+        connection.Insert(new LocalDallevikSite { Id = SiteId, DallevikType = DallevikType.Site, SiteName = "Line 1", Country = "Denmark", IsSiteEnabled = true });
+        connection.Insert(new LocalDallevikSite { Id = OtherSiteId, DallevikType = DallevikType.Site, SiteName = "Line 2", Country = "Norway", IsSiteEnabled = true });
         connection.Insert(new LocalDallevikCountry { Country = "Denmark" });
         connection.Insert(new LocalDallevikCountry { Country = "Norway" });
         AddUser(connection, SuperManagerId, "Sara Super", "localsuper", isSuperManager: true, isSiteManager: false);
@@ -191,7 +191,7 @@ internal static class LocalData
     {
         connection.Insert(new LocalDallevikUser
         {
-            Id = id, DallevikType = 2, FullName = fullName, UserName = userName, Email = userName + "@factory.example", CompanyId = CompanyId,
+            Id = id, DallevikType = DallevikType.User, FullName = fullName, UserName = userName, Email = userName + "@factory.example", CompanyId = CompanyId,
             IsSuperManager = isSuperManager, IsUserEnabled = isEnabled, PasswordSalt = "salt" + id, PasswordHash = CommonLibrary.GetMd5HashedString(Password, "salt" + id),
             UserRoles = CDataAccess.AddToUserRoles(null, new DallevikUserRole { SiteId = SiteId, IsManager = isSiteManager }), UpdatedAt = DateTimeOffset.UtcNow
         });
