@@ -115,8 +115,8 @@ namespace TaldaFen
             this.MinimizeBox = false;
             this.Name = "ModifyUsersCompany";
             this.Text = "Manager Users In Company";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ModifyCompany_FormClosed);
-            this.Load += new System.EventHandler(this.ModifyCompany_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ModifyUsersCompany_FormClosed);
+            this.Load += new System.EventHandler(this.ModifyUsersCompany_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

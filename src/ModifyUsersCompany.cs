@@ -22,14 +22,14 @@ namespace TaldaFen
         }
 
         #region Events Handling
-        private void ModifyCompany_FormClosed(object sender, EventArgs e)
+        private void ModifyUsersCompany_FormClosed(object sender, EventArgs e)
         {
             // The connection may have been opened in Load or Save. It is closed here however the
             // form is closed.
             sQLiteConnection?.Close();
         }
 
-        private void ModifyCompany_Load(object sender, EventArgs e)
+        private void ModifyUsersCompany_Load(object sender, EventArgs e)
         {
             // Style the save and cancel buttons and add the tool tips
             btnSave.ForeColor = Color.White;
@@ -84,7 +84,7 @@ namespace TaldaFen
             tlbUsersAndSites.TabIndex = 0;
             tlbUsersAndSites.AutoSize = true;
 
-            AddFrist3Rows(allSites);
+            AddFirst3Rows(allSites);
 
             foreach (LocalDallevikUser thisUser in allUsers)
             {
@@ -105,7 +105,7 @@ namespace TaldaFen
         /// after the name in column 0 and the hidden user id in column 1. For the second site (i =
         /// 1) that is columns 4 and 5.
         /// </summary>
-        private void AddFrist3Rows(List<LocalDallevikSite> sites)
+        private void AddFirst3Rows(List<LocalDallevikSite> sites)
         {
             // ---------------------------------------------------------
             // First Row: Site Name
@@ -237,7 +237,7 @@ namespace TaldaFen
             {
                 foreach (LocalDallevikSite site in sites)
                 {
-                    CheckBox cbkIsInSite = new CheckBox
+                    CheckBox ckbIsInSite = new CheckBox
                     {
                         Visible = true,
                         Text = "In Site",
@@ -246,7 +246,7 @@ namespace TaldaFen
                         TextAlign = ContentAlignment.MiddleLeft,
                     };
 
-                    CheckBox cbkIsManager = new CheckBox
+                    CheckBox ckbIsManager = new CheckBox
                     {
                         Visible = true,
                         Text = "Is Manager",
@@ -254,8 +254,8 @@ namespace TaldaFen
                         Name = "ckbIsManager",
                         TextAlign = ContentAlignment.MiddleLeft,
                     };
-                    this.tlbUsersAndSites.Controls.Add(cbkIsInSite, HiddenUserIdColumnIndex + 1 + colIndex * 2, rowIndex);
-                    this.tlbUsersAndSites.Controls.Add(cbkIsManager, HiddenUserIdColumnIndex + 2 + colIndex * 2, rowIndex);
+                    this.tlbUsersAndSites.Controls.Add(ckbIsInSite, HiddenUserIdColumnIndex + 1 + colIndex * 2, rowIndex);
+                    this.tlbUsersAndSites.Controls.Add(ckbIsManager, HiddenUserIdColumnIndex + 2 + colIndex * 2, rowIndex);
                     colIndex++;
                 }
             }
@@ -298,7 +298,7 @@ namespace TaldaFen
                 allSites = (from trow in sQLiteConnection.Table<LocalDallevikSite>() where allSiteIds.Contains(trow.Id) select trow).ToList();
             }
 
-            // Starts at 3 to skip the three header rows built by AddFrist3Rows.
+            // Starts at 3 to skip the three header rows built by AddFirst3Rows.
             for (int rowIndex = 3; rowIndex < this.tlbUsersAndSites.RowCount; rowIndex++)
             {
                 // GetControlFromPosition skips hidden controls, so the hidden id labels are found by their cells.

@@ -94,20 +94,19 @@ namespace TaldaFen
 
             AddFirstRow();
 
-            foreach (LocalDallevikUser delSite in users)
+            foreach (LocalDallevikUser user in users)
             {
-                _ = delSite.Id;
-                List<DallevikUserRole>? userRoles = CDataAccess.ConvertStringToUserRoles(delSite.UserRoles);
+                List<DallevikUserRole>? userRoles = CDataAccess.ConvertStringToUserRoles(user.UserRoles);
 
                 if (userRoles != null)
                 {
-                    foreach (DallevikUserRole delUserRole in userRoles)
+                    foreach (DallevikUserRole userRole in userRoles)
                     {
                         // One row is added for each matching role. If a user's roles name this
                         // site twice, that user gets two rows, and Save handles each of them.
-                        if (delUserRole.SiteId == currentSiteId)
+                        if (userRole.SiteId == currentSiteId)
                         {
-                            AddRow(delSite.FullName, delSite.Id, true, delUserRole.IsManager);
+                            AddRow(user.FullName, user.Id, true, userRole.IsManager);
                         }
                     }
                 }
@@ -250,20 +249,20 @@ namespace TaldaFen
                         // A user deleted after the form loaded is skipped without notice.
                         if (localUser != null && currentSiteId != null)
                         {
-                            string? newUserOles = string.Empty;
+                            string? newUserRoles = string.Empty;
 
                             // Unchecking In Site removes this site's role whatever the manager box
                             // says. Checking it writes the role with the current manager flag.
                             if (!isInSite)
                             {
-                                newUserOles = CDataAccess.DeleteFromUserRoles(localUser.UserRoles, currentSiteId);
+                                newUserRoles = CDataAccess.DeleteFromUserRoles(localUser.UserRoles, currentSiteId);
                             }
                             else
                             {
-                                newUserOles = CDataAccess.AddToUserRoles(localUser.UserRoles, new DallevikUserRole { SiteId = currentSiteId, IsManager = isManager });
+                                newUserRoles = CDataAccess.AddToUserRoles(localUser.UserRoles, new DallevikUserRole { SiteId = currentSiteId, IsManager = isManager });
                             }
 
-                            localUser.UserRoles = newUserOles;
+                            localUser.UserRoles = newUserRoles;
                             localUser.UpdatedAt = DateTimeOffset.UtcNow;
 
                             sQLiteConnection.Update(localUser);
