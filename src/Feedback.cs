@@ -54,16 +54,15 @@ namespace TaldaFen
             // check sqlite connection
             if (sQLiteConnection is null)
             {
-                (SQLiteConnection sQLiteConnectionValue, _) = CDataAccess.GetSQLiteConnection(_logger);
                 // Open one only if none exists yet, so Send reuses this connection.
-                sQLiteConnection = sQLiteConnectionValue;
+                (sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
             }
 
             // get current company id, site id, and user id
             // need this because we will save Local SQLite email queue, would not have current user/company data yet
             _ = CDataAccess.GetCurrentCompanyIdAndSiteId(sQLiteConnection, _logger);
 
-            (bool GetCurrentManagerIdAndFullNameResult, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
+            (_, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
             // The sender's name and email come from the local user row that matches the current
             // user id; with no such row they stay empty.
             LocalDallevikUser? currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault();
@@ -109,15 +108,14 @@ namespace TaldaFen
             // check sqlite connection
             if (sQLiteConnection is null)
             {
-                (SQLiteConnection sQLiteConnectionValue, _) = CDataAccess.GetSQLiteConnection(_logger);
-                sQLiteConnection = sQLiteConnectionValue;
+                (sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
             }
 
             // get current company id, site id, and user id
             // need this because we will save Local SQLite email queue, would not have current user/company data yet
             _ = CDataAccess.GetCurrentCompanyIdAndSiteId(sQLiteConnection, _logger);
 
-            (bool GetCurrentManagerIdAndFullNameResult, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
+            (_, string currentManagerId, _) = CDataAccess.GetCurrentUserIdAndFullName(sQLiteConnection, _logger);
             // The sender is looked up again at send time with the same query as Load. Its Email
             // becomes the Bcc address.
             LocalDallevikUser? currentManager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerId).FirstOrDefault();

@@ -197,20 +197,19 @@ namespace TaldaFen
             lblSelectCompany.Text = $"Please wait while we set up everything!!!{Environment.NewLine}This screen will close automatically when done.";
 
             // store selected text to sqlite
-            (SQLiteConnection sQLiteConnectionValue, _) = CDataAccess.GetSQLiteConnection(_logger);
-            SQLiteConnection sQLiteConnection = sQLiteConnectionValue;
+            (SQLiteConnection sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
 
             // insert/update into sqlite
             _ = sQLiteConnection.DeleteAll<LocalDallevikIds>();
 
-            LocalDallevikIds localDalleviks = new()
+            LocalDallevikIds localDallevikIds = new()
             {
                 CompanyId = dallevikCompanyId,
                 SiteId = dallevikSiteId,
                 UpdatedAt = DateTimeOffset.UtcNow
             };
 
-            _ = sQLiteConnection.Insert(localDalleviks);
+            _ = sQLiteConnection.Insert(localDallevikIds);
 
             // update currect company/site id
             CDataAccess.CurrentCompanyId = dallevikCompanyId;

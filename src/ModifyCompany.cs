@@ -130,8 +130,7 @@ namespace TaldaFen
             // New Site reuses it, and it stays open until the form closes.
             if (this.sQLiteConnection == null)
             {
-                var (localDb, errorMessage) = CDataAccess.GetSQLiteConnection(_logger);
-                sQLiteConnection = localDb;
+                (sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
             }
             // This runs before the company query, which filters on CDataAccess.CurrentCompanyId.
             CDataAccess.GetCurrentCompanyIdAndSiteId(sQLiteConnection, _logger);
@@ -284,12 +283,12 @@ namespace TaldaFen
         {
             // An empty or missing selection, including a name typed into the editable combo box,
             // gives an empty id. In that case no dialog opens.
-            string CurrentSiteId = CommonLibrary.CleanText(this.cmbSites.SelectedValue);
-            if (string.IsNullOrEmpty(CurrentSiteId))
+            string selectedSiteId = CommonLibrary.CleanText(this.cmbSites.SelectedValue);
+            if (string.IsNullOrEmpty(selectedSiteId))
             {
                 return;
             }
-            using (ModifySite modifySite = new ModifySite(_logger, _configuration, CurrentSiteId))
+            using (ModifySite modifySite = new ModifySite(_logger, _configuration, selectedSiteId))
             {
                 _ = modifySite.ShowDialog();
             }

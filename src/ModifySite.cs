@@ -84,7 +84,7 @@ namespace TaldaFen {
             CDataAccess.ReadAllAppSettings(_configuration);
             // Get connection to SQLite
             if (sQLiteConnection == null) {
-                (sQLiteConnection, var message) = CDataAccess.GetSQLiteConnection(_logger);
+                (sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
             }
             // Get current user information
             CDataAccess.GetCurrentCompanyIdAndSiteId(sQLiteConnection, _logger);
@@ -109,8 +109,7 @@ namespace TaldaFen {
                 this.cmbUsers.Items.Clear();
                 this.cmbUsers.DisplayMember = "FullName";
                 this.cmbUsers.ValueMember = "Id";
-                var sourceUsers = new BindingSource(users, null);
-                this.cmbUsers.DataSource = sourceUsers;
+                this.cmbUsers.DataSource = new BindingSource(users, null);
                 cmbUsers.Visible = true;
                 lblSelectUser.Visible = true;
                 lklManageUsers.Visible = true;
@@ -138,8 +137,7 @@ namespace TaldaFen {
             // directly against site.Country and saved back as a plain string.
             this.cmbCountry.DisplayMember = "Country";
             this.cmbCountry.ValueMember = "Country";
-            var source = new BindingSource(countries, null);
-            this.cmbCountry.DataSource = source;
+            this.cmbCountry.DataSource = new BindingSource(countries, null);
             cmbCountry.SelectedValue = site!.Country ?? string.Empty;
         }
 
@@ -201,7 +199,7 @@ namespace TaldaFen {
             site.UpdatedAt = DateTimeOffset.UtcNow;
             // Save to SQL lite
             if (sQLiteConnection == null) {
-                (sQLiteConnection, var dbMessage) = CDataAccess.GetSQLiteConnection(_logger);
+                (sQLiteConnection, _) = CDataAccess.GetSQLiteConnection(_logger);
             }
             CDataAccess.UpdateSqlLite<LocalDallevikSite>(site.Id, site, sQLiteConnection, _logger);
 
