@@ -232,10 +232,10 @@ namespace TaldaFen
             if (await CommonLibrary.CheckForInternetConnection())
             {
                 // We are online so send now
-                bool setResult = await CMailKit.SendEmailAsync(toEmail, ccEmail, bccEmail, subject, msgBody);
+                bool sendResult = await CMailKit.SendEmailAsync(toEmail, ccEmail, bccEmail, subject, msgBody);
 
                 // The sync below runs whether or not the send succeeded.
-                CommonLibrary.ShowMessageBox("Forgot Password link email sent " + (setResult == true ? "successfully" : "failed") + ".");
+                CommonLibrary.ShowMessageBox("Forgot Password link email sent " + (sendResult == true ? "successfully" : "failed") + ".");
 
                 // Sync to cloud
                 Container? container = await CDataAccess.GetDallevikContainer(_logger);

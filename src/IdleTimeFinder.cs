@@ -19,25 +19,25 @@ namespace TaldaFen
         /// </summary>
         public static uint GetIdleTime()
         {
-            LASTINPUTINFO lastInPut = new LASTINPUTINFO();
+            LASTINPUTINFO lastInputInfo = new LASTINPUTINFO();
             // GetLastInputInfo requires cbSize to equal the struct size, so set it before the
             // call.
-            lastInPut.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInPut);
-            GetLastInputInfo(ref lastInPut);
-            return ((uint)Environment.TickCount - lastInPut.dwTime);
+            lastInputInfo.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInputInfo);
+            GetLastInputInfo(ref lastInputInfo);
+            return ((uint)Environment.TickCount - lastInputInfo.dwTime);
         }
 
         public static long GetLastInputTime()
         {
-            LASTINPUTINFO lastInPut = new LASTINPUTINFO();
-            lastInPut.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInPut);
-            if (!GetLastInputInfo(ref lastInPut))
+            LASTINPUTINFO lastInputInfo = new LASTINPUTINFO();
+            lastInputInfo.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(lastInputInfo);
+            if (!GetLastInputInfo(ref lastInputInfo))
             {
                 throw new Exception(Marshal.GetLastWin32Error().ToString());
             }
             else
             {
-                return lastInPut.dwTime;
+                return lastInputInfo.dwTime;
             }
         }
 

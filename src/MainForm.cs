@@ -153,9 +153,9 @@ namespace TaldaFen
             CDataAccess.ReadAllAppSettings(_configuration);
             CDataAccess.IsDallevikSyncServiceEnabled = true;
             var loginDialogResult = DialogResult.None;
-            using (var LoginDialogDialog = new LoginDialog(_logger, _configuration))
+            using (var loginDialog = new LoginDialog(_logger, _configuration))
             {
-                loginDialogResult = LoginDialogDialog.ShowDialog();
+                loginDialogResult = loginDialog.ShowDialog();
             }
             if (loginDialogResult == DialogResult.Cancel)
             {
@@ -577,8 +577,7 @@ namespace TaldaFen
             pbxGarfieldIdea.Location = new System.Drawing.Point(this.Width-240, 0);
             pbxGarfieldIdea.BringToFront();
             pbxGarfieldIdea.Visible = true;
-            string? NewFilePath = System.Windows.Forms.Application.StartupPath;
-            string helpFilePath = Path.Combine(NewFilePath, HelpFileName);
+            string helpFilePath = Path.Combine(System.Windows.Forms.Application.StartupPath, HelpFileName);
             FileInfo fileInfo = new FileInfo(helpFilePath);
             await Task.Delay(garfieldAnimationDelayTime / 2);
             pbxGarfieldIdea.Visible = false;
@@ -597,8 +596,8 @@ namespace TaldaFen
 
         private void lklFeedback_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using var FeedBackForm = new Feedback(_logger, _configuration);
-            FeedBackForm.ShowDialog();
+            using var feedbackForm = new Feedback(_logger, _configuration);
+            feedbackForm.ShowDialog();
         }
 
         private void lblRecentLogins_Click(object sender, EventArgs e)

@@ -76,10 +76,10 @@ namespace TaldaFen
             var manager = sQLiteConnection.Table<LocalDallevikUser>().Where(x => x.Id == currentManagerIdAndFullNameResult.Item2).FirstOrDefault();
 
             isSiteManager = false;
-            var usRoles = CDataAccess.ConvertStringToUserRoles(manager?.UserRoles);
-            if (usRoles != null && usRoles.Count > 0)
+            var managerRoles = CDataAccess.ConvertStringToUserRoles(manager?.UserRoles);
+            if (managerRoles != null && managerRoles.Count > 0)
             {
-                foreach (var item in usRoles)
+                foreach (var item in managerRoles)
                 {
                     if (item.SiteId == CDataAccess.CurrentSiteId && item.IsManager == true)
                     {
@@ -129,24 +129,24 @@ namespace TaldaFen
             }
 
             sQLiteConnection ??= CDataAccess.GetSQLiteConnection(_logger).Item1;
-            LocalDallevikUser dbObject = new LocalDallevikUser();
+            LocalDallevikUser user = new LocalDallevikUser();
 
             if (!string.IsNullOrEmpty(currentUserId))
             {
-                dbObject = sQLiteConnection.Table<LocalDallevikUser>()
+                user = sQLiteConnection.Table<LocalDallevikUser>()
                         .Where(x => x.Id == currentUserId).FirstOrDefault();
 
-                this.txbFullName.Text = dbObject.FullName;
-                this.txbEmail.Text = dbObject.Email;
-                this.txbUserName.Text = dbObject.UserName;
+                this.txbFullName.Text = user.FullName;
+                this.txbEmail.Text = user.Email;
+                this.txbUserName.Text = user.UserName;
 
-                this.ckbIsUserEnabled.Checked = dbObject.IsUserEnabled;
-                this.ckbIsCompanyManager.Checked = dbObject.IsCompanyManager;
-                this.ckbIsSuperManager.Checked = dbObject.IsSuperManager;
+                this.ckbIsUserEnabled.Checked = user.IsUserEnabled;
+                this.ckbIsCompanyManager.Checked = user.IsCompanyManager;
+                this.ckbIsSuperManager.Checked = user.IsSuperManager;
 
-                this.txbNotes.Text = dbObject.Notes;
+                this.txbNotes.Text = user.Notes;
 
-                var managedUserRoles = CDataAccess.ConvertStringToUserRoles(dbObject.UserRoles);
+                var managedUserRoles = CDataAccess.ConvertStringToUserRoles(user.UserRoles);
                 if (managedUserRoles != null && managedUserRoles.Count > 0)
                 {
                     foreach (var item in managedUserRoles)
@@ -254,10 +254,10 @@ namespace TaldaFen
                 {
                     if (this.ckbUserInSite.Checked)
                     {
-                        DallevikUserRole myDallevikUserRole = new DallevikUserRole();
-                        myDallevikUserRole.SiteId = CDataAccess.CurrentSiteId;
-                        myDallevikUserRole.IsManager = ckbSiteManager.Checked;
-                        data.UserRoles = CDataAccess.AddToUserRoles(string.Empty, myDallevikUserRole);
+                        DallevikUserRole userRole = new DallevikUserRole();
+                        userRole.SiteId = CDataAccess.CurrentSiteId;
+                        userRole.IsManager = ckbSiteManager.Checked;
+                        data.UserRoles = CDataAccess.AddToUserRoles(string.Empty, userRole);
                     }
                     else
                     {
@@ -306,10 +306,10 @@ namespace TaldaFen
                 {
                     if (this.ckbUserInSite.Checked)
                     {
-                        DallevikUserRole myDallevikUserRole = new DallevikUserRole();
-                        myDallevikUserRole.SiteId = CDataAccess.CurrentSiteId;
-                        myDallevikUserRole.IsManager = ckbSiteManager.Checked;
-                        data.UserRoles = CDataAccess.AddToUserRoles(currentItem.UserRoles, myDallevikUserRole);
+                        DallevikUserRole userRole = new DallevikUserRole();
+                        userRole.SiteId = CDataAccess.CurrentSiteId;
+                        userRole.IsManager = ckbSiteManager.Checked;
+                        data.UserRoles = CDataAccess.AddToUserRoles(currentItem.UserRoles, userRole);
                     }
                     else
                     {
