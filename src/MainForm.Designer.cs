@@ -40,7 +40,7 @@ namespace TaldaFen
             this.lklFeedback = new System.Windows.Forms.LinkLabel();
             this.lblRunningTime = new System.Windows.Forms.Label();
             this.lblCurrentDayAndTime = new System.Windows.Forms.Label();
-            this.lblCurrentlylRunningTestFixtureFile = new System.Windows.Forms.Label();
+            this.lblCurrentlyRunningTestFixtureFile = new System.Windows.Forms.Label();
             this.lklOpenLogFolder = new System.Windows.Forms.LinkLabel();
             this.lklSuperManagerHelp = new System.Windows.Forms.LinkLabel();
             this.lblSettings = new System.Windows.Forms.Label();
@@ -361,19 +361,19 @@ namespace TaldaFen
             this.ttpAll.SetToolTip(this.lblCurrentDayAndTime, "Current Date and Time");
             this.lblCurrentDayAndTime.Click += new System.EventHandler(this.lblCurrentDayAndTime_Click);
             // 
-            // lblCurrentlylRunningTestFixtureFile
+            // lblCurrentlyRunningTestFixtureFile
             // 
-            this.lblCurrentlylRunningTestFixtureFile.BackColor = System.Drawing.Color.Transparent;
-            this.lblCurrentlylRunningTestFixtureFile.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblCurrentlylRunningTestFixtureFile.ForeColor = System.Drawing.Color.Red;
-            this.lblCurrentlylRunningTestFixtureFile.Location = new System.Drawing.Point(19, 7);
-            this.lblCurrentlylRunningTestFixtureFile.Margin = new System.Windows.Forms.Padding(3);
-            this.lblCurrentlylRunningTestFixtureFile.Name = "lblCurrentlylRunningTestFixtureFile";
-            this.lblCurrentlylRunningTestFixtureFile.Size = new System.Drawing.Size(463, 22);
-            this.lblCurrentlylRunningTestFixtureFile.TabIndex = 37;
-            this.lblCurrentlylRunningTestFixtureFile.Text = "Currently running Test Fixture File";
-            this.ttpAll.SetToolTip(this.lblCurrentlylRunningTestFixtureFile, "Currently running Test Fixture File");
-            this.lblCurrentlylRunningTestFixtureFile.Visible = false;
+            this.lblCurrentlyRunningTestFixtureFile.BackColor = System.Drawing.Color.Transparent;
+            this.lblCurrentlyRunningTestFixtureFile.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblCurrentlyRunningTestFixtureFile.ForeColor = System.Drawing.Color.Red;
+            this.lblCurrentlyRunningTestFixtureFile.Location = new System.Drawing.Point(19, 7);
+            this.lblCurrentlyRunningTestFixtureFile.Margin = new System.Windows.Forms.Padding(3);
+            this.lblCurrentlyRunningTestFixtureFile.Name = "lblCurrentlyRunningTestFixtureFile";
+            this.lblCurrentlyRunningTestFixtureFile.Size = new System.Drawing.Size(463, 22);
+            this.lblCurrentlyRunningTestFixtureFile.TabIndex = 37;
+            this.lblCurrentlyRunningTestFixtureFile.Text = "Currently running Test Fixture File";
+            this.ttpAll.SetToolTip(this.lblCurrentlyRunningTestFixtureFile, "Currently running Test Fixture File");
+            this.lblCurrentlyRunningTestFixtureFile.Visible = false;
             // 
             // lklOpenLogFolder
             // 
@@ -487,7 +487,7 @@ namespace TaldaFen
             this.pbxLoading.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
             this.pbxLoading.BackColor = System.Drawing.SystemColors.Control;
-            this.pbxLoading.Controls.Add(this.lblCurrentlylRunningTestFixtureFile);
+            this.pbxLoading.Controls.Add(this.lblCurrentlyRunningTestFixtureFile);
             this.pbxLoading.ErrorImage = Properties.Resources.progressbar;
             this.pbxLoading.Image = Properties.Resources.progressbar;
             this.pbxLoading.InitialImage = Properties.Resources.progressbar;
@@ -624,7 +624,7 @@ namespace TaldaFen
         private System.Windows.Forms.PictureBox pbxGarfieldFriday;
         private System.Windows.Forms.Label lblCurrentDayAndTime;
         private System.Windows.Forms.Timer clockTimer;
-        private System.Windows.Forms.Label lblCurrentlylRunningTestFixtureFile;
+        private System.Windows.Forms.Label lblCurrentlyRunningTestFixtureFile;
         private System.Windows.Forms.PictureBox pbxLoading;
         private System.Windows.Forms.LinkLabel lklOpenLogFolder;
         private System.Windows.Forms.LinkLabel lklSuperManagerHelp;

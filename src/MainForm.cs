@@ -39,16 +39,16 @@ namespace TaldaFen
         {
             if ((DateTime.Today.DayOfWeek == DayOfWeek.Friday) || CommonLibrary.IsDevMachine())
             {
-                int new_garfieldWidth = 220;
-                int new_garfieldHeight = 314;
-                if ((this.Width > new_garfieldWidth * 2) && (this.Height > new_garfieldHeight * 2))
+                int garfieldWidth = 220;
+                int garfieldHeight = 314;
+                if ((this.Width > garfieldWidth * 2) && (this.Height > garfieldHeight * 2))
                 {
-                    new_garfieldWidth = new_garfieldWidth * 2;
-                    new_garfieldHeight = new_garfieldHeight * 2;
+                    garfieldWidth = garfieldWidth * 2;
+                    garfieldHeight = garfieldHeight * 2;
 
                 }
-                pbxGarfieldFriday.Size = new System.Drawing.Size(new_garfieldWidth, new_garfieldHeight);
-                pbxGarfieldFriday.Location = new System.Drawing.Point(this.Width / 2 - new_garfieldWidth / 2, this.Height / 2 - new_garfieldHeight / 2);
+                pbxGarfieldFriday.Size = new System.Drawing.Size(garfieldWidth, garfieldHeight);
+                pbxGarfieldFriday.Location = new System.Drawing.Point(this.Width / 2 - garfieldWidth / 2, this.Height / 2 - garfieldHeight / 2);
                 pbxGarfieldFriday.BringToFront();
                 pbxGarfieldFriday.Visible = true;
                 await Task.Delay(garfieldAnimationDelayTime * 2);
@@ -250,7 +250,7 @@ namespace TaldaFen
             TimeSpan timeSoFar = DateTime.Now.Subtract(testRunningTimerStartTime);
             lblRunningTime.Text = timeSoFar.ToString(@"hh\:mm\:ss");
             Random rnd = new Random();
-            lblCurrentlylRunningTestFixtureFile.ForeColor = Color.FromArgb(rnd.Next(0, 256), rnd.Next(0, 256), rnd.Next(0, 256));
+            lblCurrentlyRunningTestFixtureFile.ForeColor = Color.FromArgb(rnd.Next(0, 256), rnd.Next(0, 256), rnd.Next(0, 256));
         }
 
         private async void appTimeoutTimer_Tick(object sender, EventArgs e)
@@ -365,7 +365,7 @@ namespace TaldaFen
                 return;
             }
             string testFixtureFile = CommonLibrary.CleanText(txbTestFixtureFile.Text);
-            lblCurrentlylRunningTestFixtureFile.Text = Path.GetFileName(txbTestFixtureFile.Text);
+            lblCurrentlyRunningTestFixtureFile.Text = Path.GetFileName(txbTestFixtureFile.Text);
             SetTestControls(isTestRunning : true);
             currentTaskStartTime = DateTime.Now;
             appTimeoutTimer.Stop();
@@ -489,8 +489,8 @@ namespace TaldaFen
                     SiteId = CDataAccess.CurrentSiteId,
                     BatchNumber = currentBatchNumber,
                 };
-                newTask.Title = "Test of " + lblCurrentlylRunningTestFixtureFile.Text + " Elevated rights problem " + extraMessage;
-                newTask.FilePath = lblCurrentlylRunningTestFixtureFile.Text;
+                newTask.Title = "Test of " + lblCurrentlyRunningTestFixtureFile.Text + " Elevated rights problem " + extraMessage;
+                newTask.FilePath = lblCurrentlyRunningTestFixtureFile.Text;
                 newTask.StartedAt = currentTaskStartTime;
                 newTask.FinishedAt = DateTime.Now;
                 newTask.ExitCode = -999;
@@ -523,9 +523,9 @@ namespace TaldaFen
             btnRunNow.Visible = !isTestRunning;
 
             if (!isTestRunning)
-                lblCurrentlylRunningTestFixtureFile.Text = string.Empty;
+                lblCurrentlyRunningTestFixtureFile.Text = string.Empty;
             lblCurrentlyRunning.Visible = isTestRunning;
-            lblCurrentlylRunningTestFixtureFile.Visible = isTestRunning;
+            lblCurrentlyRunningTestFixtureFile.Visible = isTestRunning;
             pbxLoading.Visible = isTestRunning;
             lblRunningTime.Visible= isTestRunning;
             btnFinish.Visible = isTestRunning;
@@ -764,12 +764,12 @@ namespace TaldaFen
             List<LocalDallevikLog>? loginLog = sQLiteConnection.Query<LocalDallevikLog>(query, currentUserId, startDate, CommonLibrary.GetCurrentUserIpV4Name()).ToList();
             if ((loginLog != null) && (loginLog.Count > 0))
             {
-                string toolTip2 = string.Empty;
+                string recentLoginsToolTip = string.Empty;
                 foreach (var value in loginLog)
                 {
-                    toolTip2 += CommonLibrary.AddLine($"{value.ActionTime.ToString("G")} {value.UserName} {value.IpV4Name} {value.IpV4Address} {value.Channel} {value.Action}");
+                    recentLoginsToolTip += CommonLibrary.AddLine($"{value.ActionTime.ToString("G")} {value.UserName} {value.IpV4Name} {value.IpV4Address} {value.Channel} {value.Action}");
                 }
-                ttpAll.SetToolTip(lblRecentLogins, toolTip2 ?? "");
+                ttpAll.SetToolTip(lblRecentLogins, recentLoginsToolTip ?? "");
             }
         }
 
