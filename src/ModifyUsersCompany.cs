@@ -181,8 +181,8 @@ namespace TaldaFen
                 Name = "hidUserId",
                 TextAlign = ContentAlignment.MiddleLeft
             };
-            this.tlbUsersAndSites.Controls.Add(lblUserName, 0, rowIndex);
-            this.tlbUsersAndSites.Controls.Add(lblUserId, 1, rowIndex);
+            this.tlbUsersAndSites.Controls.Add(lblUserName, UserNameColumnIndex, rowIndex);
+            this.tlbUsersAndSites.Controls.Add(lblUserId, HiddenUserIdColumnIndex, rowIndex);
             index = 0;
             foreach (LocalDallevikSite site in sites)
             {
@@ -228,8 +228,8 @@ namespace TaldaFen
                 Name = "hidUserId",
                 TextAlign = ContentAlignment.MiddleLeft
             };
-            this.tlbUsersAndSites.Controls.Add(lblUserName, 0, rowIndex);
-            this.tlbUsersAndSites.Controls.Add(lblUserId, 1, rowIndex);
+            this.tlbUsersAndSites.Controls.Add(lblUserName, UserNameColumnIndex, rowIndex);
+            this.tlbUsersAndSites.Controls.Add(lblUserId, HiddenUserIdColumnIndex, rowIndex);
 
             int colIndex = 0;
             // With no sites, the row holds only the name and the hidden id.
@@ -302,7 +302,7 @@ namespace TaldaFen
             for (int rowIndex = 3; rowIndex < this.tlbUsersAndSites.RowCount; rowIndex++)
             {
                 // GetControlFromPosition skips hidden controls, so the hidden id labels are found by their cells.
-                Label lblUserId = this.tlbUsersAndSites.Controls.Cast<Control>().FirstOrDefault(x => this.tlbUsersAndSites.GetCellPosition(x) == new TableLayoutPanelCellPosition(1, rowIndex)) as Label;
+                Label lblUserId = this.tlbUsersAndSites.Controls.Cast<Control>().FirstOrDefault(x => this.tlbUsersAndSites.GetCellPosition(x) == new TableLayoutPanelCellPosition(HiddenUserIdColumnIndex, rowIndex)) as Label;
                 string userId = CommonLibrary.CleanText(lblUserId?.Text);
 
 
