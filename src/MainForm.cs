@@ -685,7 +685,7 @@ namespace TaldaFen
                 sQLiteConnection = CDataAccess.GetSQLiteConnection(_logger).Item1;
             try
             {
-                List<LocalDallevikTestTask> newTaskList = sQLiteConnection.Query<LocalDallevikTestTask>($"SELECT * FROM LocalDallevikTestTask WHERE UserId=? ORDER BY StartedAt DESC LIMIT 100", currentUserId).ToList();
+                List<LocalDallevikTestTask> newTaskList = sQLiteConnection.Query<LocalDallevikTestTask>("SELECT * FROM LocalDallevikTestTask WHERE UserId=? ORDER BY StartedAt DESC LIMIT 100", currentUserId).ToList();
                 if ((newTaskList != null) && (newTaskList.Count > 0))
                 {
                     libTaskList.Items.Clear();
