@@ -10,9 +10,6 @@ namespace TaldaFen
         [DllImport("User32.dll", SetLastError = true)]
         private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
 
-        [DllImport("Kernel32.dll")]
-        private static extern uint GetLastError();
-
         /// <summary>
         /// Milliseconds since the last input. Unsigned subtraction wraps, so a TickCount rollover
         /// still gives the right gap: 5 - 4294967290 = 11.

@@ -128,7 +128,6 @@ namespace TaldaFen
                 this.ckbIsSuperManager.Visible = false;
             }
 
-            sQLiteConnection ??= CDataAccess.GetSQLiteConnection(_logger).Item1;
             LocalDallevikUser user = new LocalDallevikUser();
 
             if (!string.IsNullOrEmpty(currentUserId))
